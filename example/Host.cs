@@ -88,7 +88,7 @@ public static class Host
         AdBanner ads = Make<AdBanner>("ads", typeof(GoogleMobileAdsDemoScript));
         ads.myadds = ads.GetComponent<GoogleMobileAdsDemoScript>();
         ui.ads = Engine.Prefab(ads.gameObject);
-        ui.parse = Engine.Prefab(new GameObject("parse"));
+        ui.parse = Engine.Prefab(new GameObject("parse", typeof(StartDownloadingAds)));
         ui.dataToDownload = Engine.Prefab(new GameObject("data", typeof(StartDownloadingData)));
         ui.buttons = new[] { Button("play", ui.next_level, 1), Button("rate", ui.rate_us, 0), Button("like", ui.like_us, -1), Button("more", ui.more_books, -2) };
         ui.hometext = new[] { Make<Text>("hometext") };

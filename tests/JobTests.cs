@@ -19,7 +19,7 @@ public class JobTests
     static readonly string[] ShownThenRequested = { "ShowInterstitial", "CreateInterstitialAd", "LoadAd" };
 
     [Fact]
-    public void Home_BringsButtonsBack_CreatesAdsAndDataOnce_LogsEntryAndHome()
+    public void Home_BringsButtonsBack_CreatesAdsParseAndDataOnce_LogsEntryAndHome()
     {
         Assert.Equal(1, App.Count(App.startup, "Analytics event category=Topics, action=Entry"));
         App.Open("Gallery");
@@ -27,6 +27,7 @@ public class JobTests
         Assert.Contains("Analytics screen screen=com.example.topics, dimension1=Home", output);
         Assert.DoesNotContain("action=Entry", output);
         Assert.Single(Engine.FindAll<AdBanner>());
+        Assert.Single(Engine.FindAll<StartDownloadingAds>());
         Assert.Single(Engine.FindAll<StartDownloadingData>());
         Assert.Equal("Topics", Text("title").text);
         Assert.Equal(new Vector3(0, 1), Host.Live<Button>("play").transform.position);
@@ -166,5 +167,16 @@ public class JobTests
         Assert.Equal(new[] { "CreateBannerView Bottom", "LoadAd", "ShowBannerView" }, AdCalls(App.startup, "banner"));
         App.Open("Gallery");
         Assert.Empty(AdCalls(App.Run("tap left", "wait 1"), "banner"));
+    }
+
+    [Fact]
+    public void SelfBanner_ShowsTheFirstBannersImage_AndOpensItsUrl()
+    {
+        App.Open("Gallery");
+        Assert.True(App.Until(() => Host.Live<Image>("ad")?.sprite?.name == "Banner0"));
+        Assert.Contains("OpenURL market://details?id=com.example.wordgame", App.Run("tap ad"));
+        App.Run("tap right");
+        Assert.Equal("Banner0", Host.Live<Image>("banner").sprite.name);
+        Assert.Contains("OpenURL market://details?id=com.example.wordgame", App.Run("tap banner"));
     }
 }

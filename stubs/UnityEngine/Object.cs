@@ -58,8 +58,6 @@ namespace UnityEngine
             return component;
         }
 
-        public T AddComponent<T>() where T : Component => (T)Attach(typeof(T));
-
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         public T[] GetComponentsInChildren<T>() => tree.SelectMany(g => g.components.OfType<T>()).ToArray();
