@@ -126,8 +126,8 @@ public class MainUI : MonoBehaviour {
 			intentObject.Call<AndroidJavaObject>("setType", "text/plain");
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "" + mensaje);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
-			// setType replaces the earlier value, so the intent is sent as "image/jpeg".
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			// setType replaces the earlier value, so the intent is sent as "image/png", the file's type.
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 			currentActivity.Call("startActivity", intentObject);

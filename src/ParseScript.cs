@@ -27,8 +27,8 @@ public class ParseScript
     }
 
     /// <summary>
-    /// A cache hit returns at once. An index that is recorded but has no sprite yet also returns
-    /// without starting a second download.
+    /// A cache hit returns at once. Anything else starts a download; only the latest request's
+    /// download is kept.
     /// </summary>
     public void DownloadSprite(MonoBehaviour monobehaviour,string url, int adIndex,Text consoleLog=null)
     {
@@ -39,8 +39,6 @@ public class ParseScript
         {
             if(cacheAdNo[iter]==adIndex)
             {
-                // Indexes are recorded when a download starts but sprites only when getSprite
-                // collects them, so spritecache can be shorter than cacheAdNo.
                 if (spritecache.Count > iter)
                 {
                     adSprite = spritecache[iter];
@@ -74,16 +72,15 @@ public class ParseScript
                 Debug.Log("Downloading image");
             }
 
-            // Recorded before the download finishes, so a repeat request for the same index does
-            // not start another download.
-            cacheAdNo.Add(adIndex);
-            monobehaviour.StartCoroutine(downloadImage(url));
+            // The index is recorded with its sprite in getSprite, so a skipped or failed download
+            // records nothing.
+            monobehaviour.StartCoroutine(downloadImage(url, adIndex));
         }
     }
 
     /// <summary>
     /// Poll this until it returns non-null. The first sprite after a fresh download is named
-    /// "Banner"+index and cached once, because the flag then turns true.
+    /// "Banner"+index and cached once with its index, because the flag then turns true.
     /// </summary>
     public Sprite getSprite(Text consoleLog=null)
     {
@@ -92,6 +89,7 @@ public class ParseScript
         {
             Debug.Log("not Already exist");
             adSprite.name = "Banner" + index;
+            cacheAdNo.Add(index);
             spritecache.Add(adSprite);
             adImageAlreadyExist = true;
             if (consoleLog)
@@ -175,9 +173,14 @@ public class ParseScript
 
 
     // Rows are appended after the query completes, into the table already returned. If the query
-    // fails, reading t.Result throws here and no rows are added.
+    // fails, its error is logged and no rows are added.
     query.FindAsync().ContinueWith(t =>
         {
+            if (t.IsFaulted)
+            {
+                Debug.LogWarning(t.Exception.GetBaseException().Message);
+                return;
+            }
             IEnumerable<ParseObject> ats= t.Result;
 
             foreach (var ts in ats)
@@ -224,7 +227,7 @@ public class ParseScript
     }
 
 
-    IEnumerator downloadImage(string url)
+    IEnumerator downloadImage(string url, int adIndex)
     {
         if (url.Equals(string.Empty) || url.Equals("null"))
         {
@@ -238,6 +241,12 @@ public class ParseScript
 
         WWW www = new WWW(url);
         yield return www;
+
+        // A failed download, or one overtaken by a request for another index, leaves no sprite.
+        if (www.error != null || adIndex != index)
+        {
+            yield break;
+        }
 
         // Pivot is centred at 128 pixels per unit, so a 256x128 texture is 2x1 units.
         adSprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), 128);

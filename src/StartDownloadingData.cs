@@ -54,6 +54,10 @@ public class StartDownloadingData : MonoBehaviour
 					GlobalValues.getImageName.Add (getImg);
 				}
 			}
+		} else if (GlobalValues.getImageName.Count > 0) {
+			// A missing file repeats the previous image too, as the title list repeats its title.
+			string getImg = (string)GlobalValues.getImageName [GlobalValues.getImageName.Count - 1];
+			GlobalValues.getImageName.Add (getImg);
 		}
 	}
 	IEnumerator MakeImageList ()

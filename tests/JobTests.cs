@@ -43,8 +43,8 @@ public class JobTests
         Assert.Equal(GlobalValues.TextFilesLength, GlobalValues.topics.Count);
         // 12 starts with a one-character line; 14 and on are missing and repeat the title before.
         Assert.Equal(new[] { "Rivers", "Mountains", "Deserts", "Deserts" }, GlobalValues.topics.GetRange(0, 4).Cast<string>());
-        // 12 has no brackets and 13 no .png in them, so both repeat 11's picture.
-        Assert.Equal(new[] { "river", "river", "river" }, GlobalValues.getImageName.Cast<string>());
+        // 12 has no brackets and 13 no .png in them, and 14 and on are missing: all repeat 11's picture.
+        Assert.Equal(Enumerable.Repeat("river", GlobalValues.TextFilesLength), GlobalValues.getImageName.Cast<string>());
     }
 
     [Fact]
@@ -55,7 +55,7 @@ public class JobTests
         Assert.InRange(Engine.FindAll<Button>().Count(b => int.TryParse(b.name, out _)), 9, 11);
         Assert.Equal("Rivers", Host.Live<Button>("0").gameObject.GetComponentsInChildren<Text>()[0].text);
         Assert.Equal("river", Picture("0").sprite.name);
-        Assert.Equal("icon", Picture("3").sprite.name);
+        Assert.Equal("river", Picture("3").sprite.name);
         Color tint = Host.Live<Image>("0").color;
         Assert.Contains($"#{(int)Math.Round(tint.r * 255):x2}{(int)Math.Round(tint.g * 255):x2}{(int)Math.Round(tint.b * 255):x2}", GalleryScript.colorPick);
         Assert.NotNull(Host.Live<ParseSelfBanner>("ad"));

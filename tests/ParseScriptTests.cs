@@ -27,6 +27,8 @@ public class ParseScriptTests
         return table;
     }
 
+    static string FileUrl(params string[] path) => new Uri(Path.Combine(path.Prepend(AppContext.BaseDirectory).ToArray())).AbsoluteUri;
+
     static string[] Urls(DataTable table) => table.Rows.Cast<System.Data.DataRow>().Select(r => (string)r["URL"]).ToArray();
 
     [Fact]
@@ -46,16 +48,30 @@ public class ParseScriptTests
     }
 
     [Fact]
-    public void DownloadSprite_ASecondRequestForAnIndexComesFromTheCache()
+    public void DownloadSprite_ASecondRequestForAnIndexComesFromTheCache_ASkippedFailedOrOvertakenDownloadCachesNothing()
     {
         var parseScript = new ParseScript();
         MonoBehaviour probe = Probe();
-        string url = new Uri(Path.Combine(AppContext.BaseDirectory, "ParseData", "banner.png")).AbsoluteUri;
+        string url = FileUrl("ParseData", "banner.png");
         Assert.Contains("Downloading image", App.Capture(() => parseScript.DownloadSprite(probe, url, 7)));
         App.Capture(Engine.Frame);
         Sprite sprite = parseScript.getSprite();
         Assert.Equal(("Banner7", 8), (sprite.name, sprite.texture.width));
         Assert.DoesNotContain("Downloading image", App.Capture(() => parseScript.DownloadSprite(probe, url, 7)));
         Assert.Same(sprite, parseScript.getSprite());
+        string icon = FileUrl("Resources", "icon.png");
+        parseScript.DownloadSprite(probe, icon, 1);
+        parseScript.DownloadSprite(probe, "null", 2);
+        parseScript.DownloadSprite(probe, FileUrl("ParseData", "absent.png"), 3);
+        App.Capture(Engine.Frame);
+        Assert.Null(parseScript.getSprite());
+        parseScript.DownloadSprite(probe, url, 4);
+        App.Capture(Engine.Frame);
+        Assert.Equal(("Banner4", 8), (parseScript.getSprite().name, parseScript.getSprite().texture.width));
+        parseScript.DownloadSprite(probe, url, 4);
+        Assert.Equal(8, parseScript.getSprite()?.texture.width);
+        parseScript.DownloadSprite(probe, icon, 1);
+        App.Capture(Engine.Frame);
+        Assert.Equal(("Banner1", 4), (parseScript.getSprite().name, parseScript.getSprite().texture.width));
     }
 }

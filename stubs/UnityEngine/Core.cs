@@ -159,12 +159,22 @@ namespace UnityEngine
     /// <summary>Reads the bytes behind a file: or http(s): URL when made.</summary>
     public class WWW
     {
-        readonly byte[] bytes;
+        readonly byte[] bytes = Array.Empty<byte>();
+
+        /// <summary>Null unless the download failed; the texture is then empty.</summary>
+        public string error { get; }
 
         public WWW(string url)
         {
-            var uri = new Uri(url);
-            bytes = uri.IsFile ? File.ReadAllBytes(uri.LocalPath) : new HttpClient().GetByteArrayAsync(uri).Result;
+            try
+            {
+                var uri = new Uri(url);
+                bytes = uri.IsFile ? File.ReadAllBytes(uri.LocalPath) : new HttpClient().GetByteArrayAsync(uri).Result;
+            }
+            catch (Exception e)
+            {
+                error = e.GetBaseException().Message;
+            }
         }
 
         public Texture2D texture => new Texture2D(bytes);
