@@ -116,9 +116,9 @@ public class GalleryScript : MonoBehaviour {
 
                 // Falls back to "icon" when there is no image name for this index or the loaded
                 // sprite's name differs.
-                if (GlobalValues.getImageName.Count > 0 && GlobalValues.getImageName.Count> i)
+                if (GlobalValues.imageNames.Count > 0 && GlobalValues.imageNames.Count> i)
                 {
-                    string imageName = (string)(GlobalValues.getImageName[i]);
+                    string imageName = (string)(GlobalValues.imageNames[i]);
                     Sprite sp = Resources.Load<Sprite>("images/" + imageName);
                     if (sp != null && sp.name.Equals(imageName))
                     {

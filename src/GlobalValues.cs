@@ -12,7 +12,7 @@ public class GlobalValues : MonoBehaviour {
 	public static System.Collections.ArrayList topics = new System.Collections.ArrayList();
 
 
-    public static System.Collections.ArrayList getImageName = new System.Collections.ArrayList();
+    public static System.Collections.ArrayList imageNames = new System.Collections.ArrayList();
     /// <summary>
     /// Counts page turns. AdBanner resets it once it exceeds 5.
     /// </summary>

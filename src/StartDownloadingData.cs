@@ -39,25 +39,25 @@ public class StartDownloadingData : MonoBehaviour
 					// extension stays in the stored name.
 					getimage = getimage.Replace (".PNG", string.Empty);
 					getimage = getimage.Replace (".png", string.Empty);
-					GlobalValues.getImageName.Add (getimage);
+					GlobalValues.imageNames.Add (getimage);
 				} else {
-					if (GlobalValues.getImageName.Count > 0) {
+					if (GlobalValues.imageNames.Count > 0) {
 						print ("yes Found It");
-						string getImg = (string)GlobalValues.getImageName [GlobalValues.getImageName.Count - 1];
-						GlobalValues.getImageName.Add (getImg);
+						string getImg = (string)GlobalValues.imageNames [GlobalValues.imageNames.Count - 1];
+						GlobalValues.imageNames.Add (getImg);
 					}
 				}
 			} else {
-				if (GlobalValues.getImageName.Count > 0) {
+				if (GlobalValues.imageNames.Count > 0) {
 					print ("yes Found It");
-					string getImg = (string)GlobalValues.getImageName [GlobalValues.getImageName.Count - 1];
-					GlobalValues.getImageName.Add (getImg);
+					string getImg = (string)GlobalValues.imageNames [GlobalValues.imageNames.Count - 1];
+					GlobalValues.imageNames.Add (getImg);
 				}
 			}
-		} else if (GlobalValues.getImageName.Count > 0) {
+		} else if (GlobalValues.imageNames.Count > 0) {
 			// A missing file repeats the previous image too, as the title list repeats its title.
-			string getImg = (string)GlobalValues.getImageName [GlobalValues.getImageName.Count - 1];
-			GlobalValues.getImageName.Add (getImg);
+			string getImg = (string)GlobalValues.imageNames [GlobalValues.imageNames.Count - 1];
+			GlobalValues.imageNames.Add (getImg);
 		}
 	}
 	IEnumerator MakeImageList ()

@@ -12,8 +12,8 @@ public class selectImage : MonoBehaviour {
 	IEnumerator updateImage(){
 		yield return new WaitForSeconds(0.1f);
 		// curr_topic is 1-based; the short wait lets the image list start filling.
-		if((GlobalValues.getImageName.Count>GlobalValues.curr_topic-1)&&GlobalValues.getImageName.Count>0){
-			string imageName=(string)GlobalValues.getImageName[GlobalValues.curr_topic-1];
+		if((GlobalValues.imageNames.Count>GlobalValues.curr_topic-1)&&GlobalValues.imageNames.Count>0){
+			string imageName=(string)GlobalValues.imageNames[GlobalValues.curr_topic-1];
 			print(imageName+" Image Name");
 			Sprite sp= Resources.Load<Sprite>("images/"+imageName); 
 			if(sp!=null){

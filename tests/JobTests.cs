@@ -44,7 +44,7 @@ public class JobTests
         // 12 starts with a one-character line; 14 and on are missing and repeat the title before.
         Assert.Equal(new[] { "Rivers", "Mountains", "Deserts", "Deserts" }, GlobalValues.topics.GetRange(0, 4).Cast<string>());
         // 12 has no brackets and 13 no .png in them, and 14 and on are missing: all repeat 11's picture.
-        Assert.Equal(Enumerable.Repeat("river", GlobalValues.TextFilesLength), GlobalValues.getImageName.Cast<string>());
+        Assert.Equal(Enumerable.Repeat("river", GlobalValues.TextFilesLength), GlobalValues.imageNames.Cast<string>());
     }
 
     [Fact]
