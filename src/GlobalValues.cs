@@ -29,7 +29,7 @@ public class GlobalValues : MonoBehaviour {
     public static string bannerID = "ADMOB_BANNER_UNIT_ID";
     public static string InterID= "ADMOB_INTERSTITIAL_UNIT_ID";
 
-    public static string imageFormatName1 = "1";
-    public static string imageFormatName2 = string.Empty;
+    public static string topicFilePrefix = "1";
+    public static string topicFileSuffix = string.Empty;
 
 }

@@ -65,7 +65,7 @@ public class StartDownloadingData : MonoBehaviour
 		// Starts before the title list, which waits 0.3 seconds.
 		yield return new WaitForSeconds (0.1f);
 		for (int i = 0; i < GlobalValues.TextFilesLength; i++) {
-			string name = GlobalValues.imageFormatName1 + (i + 1) + GlobalValues.imageFormatName2;
+			string name = GlobalValues.topicFilePrefix + (i + 1) + GlobalValues.topicFileSuffix;
 			Load (name);
 			yield return new WaitForSeconds (0.01f);
 
@@ -80,7 +80,7 @@ public class StartDownloadingData : MonoBehaviour
 		for (int i=0; i<Files; i++) {
 			
 			
-			TextAsset odczytaj = Resources.Load (GlobalValues.imageFormatName1 + (i + 1) + GlobalValues.imageFormatName2) as TextAsset;
+			TextAsset odczytaj = Resources.Load (GlobalValues.topicFilePrefix + (i + 1) + GlobalValues.topicFileSuffix) as TextAsset;
 			
 			
 			// check if it exists

@@ -8,7 +8,7 @@ public class textread : MonoBehaviour {
 
 		// The file name is the prefix, the 1-based topic number, the language suffix, then the
 		// ending.
-		StartCoroutine(Load(GlobalValues.imageFormatName1+GlobalValues.curr_topic+GlobalValues.language+GlobalValues.imageFormatName2));
+		StartCoroutine(Load(GlobalValues.topicFilePrefix+GlobalValues.curr_topic+GlobalValues.language+GlobalValues.topicFileSuffix));
 	}
 
 	// Update is called once per frame
