@@ -137,7 +137,7 @@ public class ParseScript
 
     // This function is not a coroutine. Just a simple function.
 
-    DataTable GetData(string className, string[] columnsName, string[] columnsType,string AddType,string deviceType)
+    DataTable GetData(string className, string[] columnsName, string[] columnsType,string ADType,string deviceType)
     {
         DataTable dataTable = new DataTable();
 
@@ -148,7 +148,7 @@ public class ParseScript
 
         ParseQuery<ParseObject> query=null;
 
-        if (AddType.Equals("null") || AddType.Equals(string.Empty))
+        if (ADType.Equals("null") || ADType.Equals(string.Empty))
         {
             if (deviceType.Equals("null") || deviceType.Equals(string.Empty))
             {
@@ -163,11 +163,11 @@ public class ParseScript
         {
             if (deviceType.Equals("null") || deviceType.Equals(string.Empty))
             {
-                query = ParseObject.GetQuery(className).WhereEqualTo("ADType", AddType);
+                query = ParseObject.GetQuery(className).WhereEqualTo("ADType", ADType);
             }
             else
             {
-                query = ParseObject.GetQuery(className).WhereEqualTo("DeviceType", deviceType).WhereEqualTo("ADType", AddType);
+                query = ParseObject.GetQuery(className).WhereEqualTo("DeviceType", deviceType).WhereEqualTo("ADType", ADType);
             }
         }
 
@@ -181,43 +181,41 @@ public class ParseScript
                 Debug.LogWarning(t.Exception.GetBaseException().Message);
                 return;
             }
-            IEnumerable<ParseObject> ats= t.Result;
-
-            foreach (var ts in ats)
+            foreach (var parseObject in t.Result)
             {
                  // One row per object, in column order. columnsType must be at least as long as
                  // columnsName, and any other type name leaves the cell null.
-                 object[] strs = new object[columnsName.Length];
+                 object[] row = new object[columnsName.Length];
                 for(int iterColCount=0;iterColCount<columnsName.Length;iterColCount++)
                 {
                     if(columnsType[iterColCount].Equals("string"))
                     {
-                        strs[iterColCount] = ts.Get<string>(columnsName[iterColCount]);
+                        row[iterColCount] = parseObject.Get<string>(columnsName[iterColCount]);
 
                     }
                     else if(columnsType[iterColCount].Equals("ParseFile"))
                     {
-                        if (ts.Get<ParseFile>(columnsName[iterColCount]) != null)
+                        if (parseObject.Get<ParseFile>(columnsName[iterColCount]) != null)
                         {
-                            strs[iterColCount] = ts.Get<ParseFile>(columnsName[iterColCount]).Url;
+                            row[iterColCount] = parseObject.Get<ParseFile>(columnsName[iterColCount]).Url;
 
                         }
                         else
                         {
                             // A missing file is stored as the string "null", which downloadImage
                             // skips.
-                            strs[iterColCount] = "null";
-                            Debug.LogWarning(strs[iterColCount]);
+                            row[iterColCount] = "null";
+                            Debug.LogWarning(row[iterColCount]);
                             continue;
                         }
                        
                     }
 
-                    Debug.LogWarning(strs[iterColCount]);
+                    Debug.LogWarning(row[iterColCount]);
                     
                 }
 
-                dataTable.AddRow(strs);
+                dataTable.AddRow(row);
             }
           return;
         });
