@@ -4,7 +4,7 @@ using System.Collections;
 public class HomeUIControl : MonoBehaviour {
 
     public GoogleAnalyticsV3 googleAnalytics;
-	bool me;
+	bool buttonTapped;
     public GameObject ads;
     public GameObject parse;
 
@@ -107,8 +107,8 @@ public class HomeUIControl : MonoBehaviour {
 
 		if(Input.GetKeyUp(KeyCode.Mouse0)){
 
-			if(me){
-				me = false;
+			if(buttonTapped){
+				buttonTapped = false;
                 
             }
             
@@ -118,14 +118,14 @@ public class HomeUIControl : MonoBehaviour {
 	}
 
 	public void rate_us(){
-        me = true;
+        buttonTapped = true;
         googleAnalytics.LogEvent(new EventHitBuilder().SetEventCategory("ButtonClick").SetEventAction("rataeus"));
 
         Application.OpenURL("market://details?id="+Application.bundleIdentifier);
 	}
 
 	public void like_us(){
-        me = true;
+        buttonTapped = true;
 
         googleAnalytics.LogEvent(new EventHitBuilder().SetEventCategory("ButtonClick").SetEventAction("likeus"));
 
@@ -133,7 +133,7 @@ public class HomeUIControl : MonoBehaviour {
 	}
 
 	public void next_level(){
-        me = true;
+        buttonTapped = true;
         // Range(0,2) yields 0 or 1, so there is a 50% chance to ask for an interstitial.
         if(UnityEngine.Random.Range(0,2)==0)
         {
@@ -144,7 +144,7 @@ public class HomeUIControl : MonoBehaviour {
 	}
 
 	public void more_books(){
-        me = true;
+        buttonTapped = true;
 
         googleAnalytics.LogEvent(new EventHitBuilder().SetEventCategory("ButtonClick").SetEventAction("moreapps"));
 
