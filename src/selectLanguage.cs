@@ -6,15 +6,15 @@ public class selectLanguage : MonoBehaviour {
 	void Start () {
 		// Dropdown index 0 is the default language "", 1 is "a", 2 is "b"; any other value shows
 		// index 0.
-		int a=0;
+		int index=0;
 		if (GlobalValues.language == "") {
-			a=0;
+			index=0;
 		} else  if (GlobalValues.language == "a") {
-			a=1;
+			index=1;
 		} else if (GlobalValues.language == "b") {
-			a=2;
+			index=2;
 		}
-		gameObject.GetComponent<Dropdown> ().value = a;
+		gameObject.GetComponent<Dropdown> ().value = index;
 	}
 	
 	// Update is called once per frame
@@ -27,7 +27,7 @@ public class selectLanguage : MonoBehaviour {
 	/// </summary>
 	public void valuechanged ()
 	{
-		int number = (int)GetComponent<Dropdown> ().value;
+		int number = GetComponent<Dropdown> ().value;
 		if (number == 0) {
 			if (GlobalValues.language != "") {
 				GlobalValues.language = "";
