@@ -65,8 +65,7 @@ public class StartDownloadingData : MonoBehaviour
 		// Starts before the title list, which waits 0.3 seconds.
 		yield return new WaitForSeconds (0.1f);
 		for (int i = 0; i < GlobalValues.TextFilesLength; i++) {
-			string name = GlobalValues.topicFilePrefix + (i + 1) + GlobalValues.topicFileSuffix;
-			Load (name);
+			Load (GlobalValues.topicFilePrefix + (i + 1) + GlobalValues.topicFileSuffix);
 			yield return new WaitForSeconds (0.01f);
 
 		}
@@ -74,10 +73,9 @@ public class StartDownloadingData : MonoBehaviour
 	IEnumerator MakeTitleList ()
 	{
 		yield return new WaitForSeconds (0.3f);
-		int Files = GlobalValues.TextFilesLength;
 		
 		
-		for (int i=0; i<Files; i++) {
+		for (int i=0; i<GlobalValues.TextFilesLength; i++) {
 			
 			
 			TextAsset odczytaj = Resources.Load (GlobalValues.topicFilePrefix + (i + 1) + GlobalValues.topicFileSuffix) as TextAsset;
