@@ -115,7 +115,6 @@ public class MainUI : MonoBehaviour {
 			fileData = texture.EncodeToPNG();
 			// Named to the second, so two shares within one second write the same file.
 			string filePath = Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
-			File.WriteAllBytes(filePath, texture.EncodeToPNG());
 			File.WriteAllBytes(filePath,fileData);
 			AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
 			AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
@@ -124,7 +123,7 @@ public class MainUI : MonoBehaviour {
 			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse","file://" + filePath);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 			intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "" + mensaje);
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), mensaje);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
 			// setType replaces the earlier value, so the intent is sent as "image/png", the file's type.
 			intentObject.Call<AndroidJavaObject>("setType", "image/png");
